@@ -36,6 +36,7 @@ public class EndTurnState: BattleState {
 		if(Application.loadedLevel == 1) {
 			if(gm.board.allUnits.Count == 4) {
 				gm.ChangeState<WinState>();
+				yield break;
 			}
 		}
 		if(alive == true) {

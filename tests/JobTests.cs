@@ -161,6 +161,22 @@ public class JobTests : Play {
 	}
 
 	[Fact]
+	public void VictoryPlaysTheClosingDialogueOnceThenLoadsSceneZero() {
+		Host.Start(1);
+		Do("fire4", "wait 4");
+		foreach (Unit enemy in gm.board.allUnits.Where(u => u.enemy).ToList()) {
+			enemy.UpdateHealth(-6);
+		}
+		Do("fire4");
+		Assert.IsType<WinState>(gm.CurrentState);
+		Assert.Equal("Is that all of them?", gm.dialogueBox.speech.text);
+		Do("wait 30");
+		Assert.False(gm.dialogueBox.isActive);
+		Do("wait 5");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void HeartsAreRebuiltOnEveryChange() {
 		Host.Start(1);
 		Unit kim = UnitNamed("Kim");
