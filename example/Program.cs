@@ -99,22 +99,16 @@ public static class Host {
 			width = Math.Max(width, p.x + 1);
 			height = Math.Max(height, p.y + 1);
 		}
-		// Each tile is three characters: <> around the cursor's tile, * for a highlighted tile.
+		// Each tile is three characters: <> around the cursor's tile, ** around a highlighted one.
 		for (int y = height - 1; y >= 0; y--) {
 			for (int x = 0; x < width; x++) {
 				Tile tile = gm.board.GetTileAt(new Point(x, y));
-				string mark = " . ";
-				if (tile == null) {
-					mark = "   ";
-				} else {
-					if (gm.board.selectedTiles.Contains(tile)) {
-						mark = " * ";
-					}
+				string mark = "   ";
+				if (tile != null) {
 					Unit unit = tile.content ? tile.content.GetComponent<Unit>() : null;
-					if (unit) {
-						string initial = unit.title.Substring(0, 1);
-						mark = mark[0] + (unit.ally ? initial.ToUpper() : initial.ToLower()) + mark[2];
-					}
+					string initial = unit ? unit.title.Substring(0, 1) : ".";
+					string side = gm.board.selectedTiles.Contains(tile) ? "*" : " ";
+					mark = side + (unit && !unit.ally ? initial.ToLower() : initial) + side;
 					if (gm.player.tile == tile) {
 						mark = "<" + mark[1] + ">";
 					}
