@@ -120,7 +120,7 @@ public static class Host {
 		foreach (Unit unit in gm.board.allUnits) {
 			view.AppendLine(unit.title + " at " + unit.tile.pos.x + "," + unit.tile.pos.y + ": hearts " + Hearts(unit) + (unit.alive ? "" : " KO"));
 		}
-		GameObject gui = GUI();
+		GameObject gui = gm.GUI;
 		for (int i = 0; i < gui.transform.childCount; i++) {
 			GameObject item = gui.transform.GetChild(i).gameObject;
 			RadialButton button = item.GetComponent<RadialButton>();

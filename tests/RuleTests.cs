@@ -17,9 +17,11 @@ public class RuleTests : Play {
 	public void SearchCountsPathStepsAlongPrevFromTheStartThroughAllowedTiles() {
 		Host.Start(1);
 		Tile start = gm.board.GetTileAt(new Point(1, 1));
+		gm.board.Search(gm.board.GetTileAt(new Point(0, 0)), (from, to) => true);
 		List<Tile> found = gm.board.Search(start, (from, to) => to.content == null);
 		Assert.Equal(start, found[0]);
 		Assert.Equal(0, start.distance);
+		Assert.Null(start.prev);
 		Assert.DoesNotContain(gm.board.GetTileAt(new Point(2, 1)), found);
 		Tile around = gm.board.GetTileAt(new Point(3, 1));
 		Assert.Equal(4, around.distance);
