@@ -33,6 +33,9 @@ public class JobTests : Play {
 		Assert.Equal(new Point(0, 1), gm.player.tile.pos);
 		Do("up right");
 		Assert.Equal(new Point(1, 2), gm.player.tile.pos);
+		gm.board.GetTileAt(new Point(0, 2)).disruptive = true;
+		Do("left");
+		Assert.Equal(new Point(1, 2), gm.player.tile.pos);
 	}
 
 	[Fact]
@@ -198,9 +201,12 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void CameraFollowsTheCursorAtTheStatesMode() {
+	public void CameraFollowsTheCursorAtTheStatesModeAndTheTitleBobs() {
 		Host.Start(1);
+		BobUpAndDown title = new GameObject("Title").AddComponent<BobUpAndDown>();
 		Do("wait 3");
+		Assert.NotEqual(0, title.transform.position.y);
+		Assert.Equal(2 * Mathf.Sin(Time.time * 2), title.transform.position.y, 3);
 		AssertNear(gm.player.transform.position + new Vector3(0, 5, -7), gm.cameraRig.transform.position);
 		Do("fire1", "wait 3");
 		AssertNear(gm.player.transform.position + new Vector3(0, 2, -5), gm.cameraRig.transform.position);
