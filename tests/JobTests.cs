@@ -64,7 +64,11 @@ public class JobTests : Play {
 		Assert.Equal(27, lit.Length);
 		Do("fire2");
 		Assert.Equal(new Point(1, 1), UnitNamed("Kim").tile.pos);
-		Do("fire1", "point 0", "fire1", "left", "fire1");
+		Do("fire1", "point 0", "fire1", "left");
+		Transform kim = UnitNamed("Kim").transform;
+		Assert.Equal(gm.player.transform.position.x, kim.position.x);
+		Assert.InRange(kim.position.y - gm.player.transform.position.y, 0.5f, 0.7f);
+		Do("fire1");
 		Assert.IsType<ExploreState>(gm.CurrentState);
 		Assert.Equal(new Point(0, 1), UnitNamed("Kim").tile.pos);
 	}
