@@ -38,10 +38,12 @@ public class SelectTileFromOptions : BattleState {
 	}
 	
 	protected override void OnFire(object input, InfoEventArgs<int> e) {
-		// Any button resolves on a highlighted tile and shakes otherwise. Button 1 then also
+		// Any button but 1 resolves on a highlighted tile, and any button shakes otherwise. Button 1
 		// cancels.
 		if(gm.player.activeTiles.Contains(gm.player.tile)) {
-			gm.currentAction.Resolve(gm.player.tile);
+			if (e.info != 1) {
+				gm.currentAction.Resolve(gm.player.tile);
+			}
 		} else {
 			gm.player.StartCoroutine(gm.player.CantMoveThere(0.20f));
 		}

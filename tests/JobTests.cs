@@ -86,7 +86,11 @@ public class JobTests : Play {
 	[Fact]
 	public void FireHitsAnEnemyAnywhereOnTheBoard() {
 		Host.Start(1);
-		Do("right", "fire1", "point 2", "fire1", "up right", "up right", "up right", "up right", "up", "fire1");
+		Do("right", "fire1", "point 2", "fire1", "up right", "up right", "up right", "up right", "up", "fire2");
+		Assert.IsType<ExploreState>(gm.CurrentState);
+		Assert.Equal("6/6", Host.Hearts(UnitAt(6, 6)));
+		Do("down left", "down left", "down left", "down left", "down");
+		Do("fire1", "point 2", "fire1", "up right", "up right", "up right", "up right", "up", "fire1");
 		Assert.Equal("3/6", Host.Hearts(UnitAt(6, 6)));
 	}
 
