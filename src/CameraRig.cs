@@ -80,5 +80,6 @@ public class CameraRig : MonoBehaviour {
             yield return null;
 
         }
+        shakeOffset = new Vector3(0,0,0);
     }
 }

@@ -100,6 +100,7 @@ public class Player : MonoBehaviour {
 			yield return null;
 			i -= Time.deltaTime;
 		}
+		shakeOffset = new Vector3(0,0,0);
 	}
 
 	/// <summary>

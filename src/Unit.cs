@@ -137,6 +137,7 @@ public class Unit : MonoBehaviour {
             hearts[i].transform.SetParent(heartRoot.transform,false);
             hearts[i].transform.localScale = heartSize;
             hearts[i].transform.localPosition = temp.transform.localPosition;
+            hearts[i].transform.localRotation = temp.transform.localRotation;
             Destroy (temp); //destroy old heart GO
             // The condition loss < oldHealth leaves out a blow that empties the whole bar, so in
             // that case only the death particle plays.
