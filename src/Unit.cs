@@ -66,7 +66,7 @@ public class Unit : MonoBehaviour {
         // -2*0.35 = -0.7 and the hearts sit at -0.7, -0.35, 0, 0.35 and 0.7.
         heartOffset.x = -(rowLimit/2)*heartSpacing;
         for (int i = 0; i < maxHealth; i++){
-            GameObject go = Instantiate (heartFull, transform.position, transform.rotation) as GameObject;
+            GameObject go = Instantiate (heartFull, transform.position, transform.rotation);
             float x = i % rowLimit;
             // Integer division picks the row, so with maxHealth 10 hearts 0 to 4 form row 0 and
             // hearts 5 to 9 form row 1, each row 0.3 higher.
@@ -133,7 +133,7 @@ public class Unit : MonoBehaviour {
             }
             // Every heart is rebuilt from the full or empty prefab at its old local position, so
             // the row layout from SpawnHearts is kept.
-            hearts[i] = Instantiate (t, temp.transform.position, temp.transform.rotation) as GameObject; //create new heart GO
+            hearts[i] = Instantiate (t, temp.transform.position, temp.transform.rotation); //create new heart GO
             hearts[i].transform.SetParent(heartRoot.transform,false);
             hearts[i].transform.localScale = heartSize;
             hearts[i].transform.localPosition = temp.transform.localPosition;
@@ -142,11 +142,11 @@ public class Unit : MonoBehaviour {
             // The condition loss < oldHealth leaves out a blow that empties the whole bar, so in
             // that case only the death particle plays.
             if (loss < oldHealth && i >= health && i < oldHealth) { //particle only damaged hearts
-                GameObject newp = Instantiate (heartParticle, hearts[i].transform.position, transform.rotation);
+                Instantiate (heartParticle, hearts[i].transform.position, transform.rotation);
             }
         }
         if (health <= 0) {
-            GameObject newp = Instantiate (deathparticle, transform.position, transform.rotation);
+            Instantiate (deathparticle, transform.position, transform.rotation);
             if (anim)anim.SetBool("alive",false);
             // A fallen non-ally leaves its tile and the board and is destroyed. A fallen ally
             // stays on the board, and every one of its actions is disabled with an error message.

@@ -33,7 +33,7 @@ public class UnitSelectedState: BattleState {
 			// Buttons sit evenly on a 75-unit circle, clockwise from the top. With 4 actions, i=1
 			// is at 90°, giving (75, 0).
 			for (int i = (actions.Count - 1); i >= 0; i--) {
-				RadialButton tempButton = (RadialButton)Instantiate (gm.buttonPrefab);
+				RadialButton tempButton = Instantiate (gm.buttonPrefab);
 				tempButton.transform.SetParent (gm.GUI.transform, false);
 				
 				float angle = Mathf.PI * 2 / actions.Count * i;
@@ -72,14 +72,14 @@ public class UnitSelectedState: BattleState {
 		float offset = 5f;
 		// A destroyed label compares equal to null in Unity, so it is recreated for the next menu.
 		if(actionTitle == null) {
-			actionTitle = Instantiate(gm.buttonText, transform.position, transform.rotation) as GameObject;
+			actionTitle = Instantiate(gm.buttonText, transform.position, transform.rotation);
 			actionTitle.transform.SetParent (gm.GUI.transform, false);
 			actionTitle.transform.localPosition = new Vector3(0,offset,0);
 			buttons.Add(actionTitle);
 		} 
 
 		if(actionDesc == null) {
-			actionDesc = Instantiate(gm.buttonText, transform.position, transform.rotation) as GameObject;
+			actionDesc = Instantiate(gm.buttonText, transform.position, transform.rotation);
 			actionDesc.transform.SetParent (gm.GUI.transform, false);
 			actionDesc.transform.localPosition = new Vector3(0,-offset,0);
 			buttons.Add(actionDesc);
