@@ -25,23 +25,22 @@ public class CameraRig : MonoBehaviour {
     }
 
     void Update() {
-        Vector3 temp = mainCamera.transform.position;
+        Vector3 currentPos = mainCamera.transform.position;
         // Needs player assigned; the camera follows it at the current mode's offset.
-        Vector3 test = (player.transform.position + offset);
+        Vector3 targetPos = (player.transform.position + offset);
         // Closes 20% of the remaining gap each frame: a gap of 10 becomes 8, then 6.4. The speed
         // depends on frame rate.
-        Vector3 temp2 = new Vector3(Mathf.Lerp(temp.x, test.x, 0.2f), Mathf.Lerp(temp.y, test.y, 0.2f), Mathf.Lerp(temp.z, test.z, 0.2f));
+        Vector3 smoothedPos = new Vector3(Mathf.Lerp(currentPos.x, targetPos.x, 0.2f), Mathf.Lerp(currentPos.y, targetPos.y, 0.2f), Mathf.Lerp(currentPos.z, targetPos.z, 0.2f));
 
         // The shake is added after smoothing. The next frame smooths from the shaken position.
-        mainCamera.transform.position = temp2 + shakeOffset;
+        mainCamera.transform.position = smoothedPos + shakeOffset;
 
-        Vector3 temp3 = mainCamera.transform.rotation.eulerAngles;
-        Vector3 test2 = rotTarget;
+        Vector3 currentRot = mainCamera.transform.rotation.eulerAngles;
         // LerpAngle takes the short way round, so 350° easing toward 10° passes through 0°. Plain
         // Lerp would sweep through 180°.
-        Vector3 temp4 = new Vector3(Mathf.LerpAngle(temp3.x, test2.x, 0.2f), Mathf.LerpAngle(temp3.y, test2.y, 0.2f), Mathf.LerpAngle(temp3.z, test2.z, 0.2f));
+        Vector3 smoothedRot = new Vector3(Mathf.LerpAngle(currentRot.x, rotTarget.x, 0.2f), Mathf.LerpAngle(currentRot.y, rotTarget.y, 0.2f), Mathf.LerpAngle(currentRot.z, rotTarget.z, 0.2f));
 
-        mainCamera.transform.rotation = Quaternion.Euler(temp4);
+        mainCamera.transform.rotation = Quaternion.Euler(smoothedRot);
     }
 
     public void ChangeMode(Mode mode)
@@ -74,8 +73,7 @@ public class CameraRig : MonoBehaviour {
     /// that is about 12 frames.
     /// </summary>
     public IEnumerator Screenshake(float intensity) {
-        float _i = intensity;
-        for (float i = _i; i>= 0; i -= Time.deltaTime) {
+        for (float i = intensity; i>= 0; i -= Time.deltaTime) {
             shakeOffset = (Random.insideUnitSphere * i);
             yield return null;
 
