@@ -123,22 +123,22 @@ public class Unit : MonoBehaviour {
         // and hearts 4, 5 and 6 emit particles.
         int loss = oldHealth - health;
         for (int i = 0; i < hearts.Count; i++) {
-            GameObject temp = hearts[i]; 
+            GameObject oldHeart = hearts[i]; 
 
-            GameObject t;
+            GameObject prefab;
             if (i < health) {
-                t = heartFull; //recreate all full
+                prefab = heartFull; //recreate all full
             } else {
-                t = heartEmpty; //recreate all empty
+                prefab = heartEmpty; //recreate all empty
             }
             // Every heart is rebuilt from the full or empty prefab at its old local position, so
             // the row layout from SpawnHearts is kept.
-            hearts[i] = Instantiate (t, temp.transform.position, temp.transform.rotation); //create new heart GO
+            hearts[i] = Instantiate (prefab, oldHeart.transform.position, oldHeart.transform.rotation); //create new heart GO
             hearts[i].transform.SetParent(heartRoot.transform,false);
             hearts[i].transform.localScale = heartSize;
-            hearts[i].transform.localPosition = temp.transform.localPosition;
-            hearts[i].transform.localRotation = temp.transform.localRotation;
-            Destroy (temp); //destroy old heart GO
+            hearts[i].transform.localPosition = oldHeart.transform.localPosition;
+            hearts[i].transform.localRotation = oldHeart.transform.localRotation;
+            Destroy (oldHeart); //destroy old heart GO
             // The condition loss < oldHealth leaves out a blow that empties the whole bar, so in
             // that case only the death particle plays.
             if (loss < oldHealth && i >= health && i < oldHealth) { //particle only damaged hearts
@@ -236,7 +236,7 @@ public class Unit : MonoBehaviour {
 		}
  	}
 
-    //return list of available actions (step)
+    //return list of available actions
     public List<Action> GetActions(){
         List<Action> acts = new List<Action>();
         Action[] uA = GetComponents<Action>(); // unit actions
