@@ -114,10 +114,10 @@ public class EnemyTurnState: BattleState {
 				
 			} else {
 				// The cursor jumps to a random target; after half a second it deals 3 damage.
-				int newTargetedUnit = Random.Range(0, targets.Count);
-				gm.player.MovePlayer(targets[newTargetedUnit].tile.pos);
+				int targetIndex = Random.Range(0, targets.Count);
+				gm.player.MovePlayer(targets[targetIndex].tile.pos);
 				yield return new WaitForSeconds(0.5f);
-				targets[newTargetedUnit].UpdateHealth(-3);
+				targets[targetIndex].UpdateHealth(-3);
 			}
 			// After an attack chosenTile is still the enemy's own tile, so the unit is placed
 			// where it stands.

@@ -53,11 +53,11 @@ public class Player : MonoBehaviour {
 		if (animating == true) {
 			targetRot.y += rotateSpeed;
 		} else {
-			float _temp = targetRot.y % 72;
-			if (_temp < 45) {
-				targetRot.y = Mathf.Lerp(_temp, 0, 0.25f);
+			float angle = targetRot.y % 72;
+			if (angle < 45) {
+				targetRot.y = Mathf.Lerp(angle, 0, 0.25f);
 			} else {
-				targetRot.y = Mathf.Lerp(_temp, 90, 0.25f);
+				targetRot.y = Mathf.Lerp(angle, 90, 0.25f);
 			}
 		}
 		
