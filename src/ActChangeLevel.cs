@@ -14,8 +14,8 @@ public class ActChangeLevel: Action {
 	}
 
 	public override void Select(Player p) {
-		// Loads the scene at build index 1, whatever the scene list order is. The other overrides
-		// do nothing.
-		Application.LoadLevel (1);
+		// Loads the scene at build index level (1), whatever the scene list order is. The other
+		// overrides do nothing.
+		Application.LoadLevel (level);
 	}
 }
