@@ -14,12 +14,12 @@ public class ActSoulWings: Action {
 			if(gm.board.allUnits[i].ally == true && gm.board.allUnits[i] != gameObject.GetComponent<Unit>()){
 				for(int j = -1; j < 2; j++){
 					for(int k = -1; k<2; k++){
-						Point test = new Point(j,k)+gm.board.allUnits[i].tile.pos;
-						Tile tta = gm.board.GetTileAt(test);
+						Point pos = new Point(j,k)+gm.board.allUnits[i].tile.pos;
+						Tile tile = gm.board.GetTileAt(pos);
 						// Each ally's own tile is occupied, so it is excluded. A tile next to two
 						// allies is added once per ally.
-						if(tta != null && tta.content == null && tta.isWalkable == true){
-							tiles.Add (tta);
+						if(tile != null && tile.content == null && tile.isWalkable == true){
+							tiles.Add (tile);
 						}
 					}
 				}
